@@ -76,7 +76,7 @@ namespace WindowsFormsApp1
             }
             return komaAry;
         }
-        public object[,] GetBanmen()
+        public dynamic[,] GetBanmen()
         {
             return _banmenAry;
         }

@@ -82,7 +82,7 @@ namespace WindowsFormsApp1
                     tebanParam = "sente\t\t0";
                 }else if (Regex.IsMatch(arr[i], @"^\-$"))
                 {
-                    tebanParam = "gote     0";
+                    tebanParam = "gote\t\t0";
                 }
                 else if (Regex.IsMatch(arr[i], @"^[+-]\d{4}[A-Z]{2}"))
                 {

@@ -92,7 +92,7 @@ namespace WindowsFormsApp1
         {
             return _banmen;
         }
-        public object [,] GetBanmenAry()
+        public dynamic[,] GetBanmenAry()
         {
             return _banmen.GetBanmenAry();
         }
