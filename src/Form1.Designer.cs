@@ -120,6 +120,8 @@ namespace WindowsFormsApp1
             // kifTextBox
             // 
             this.kifTextBox.Location = new System.Drawing.Point(596, 12);
+            this.kifTextBox.AcceptsReturn = true;
+            this.kifTextBox.AcceptsTab = true;
             this.kifTextBox.Multiline = true;
             this.kifTextBox.Name = "kifTextBox";
             this.kifTextBox.ScrollBars = System.Windows.Forms.ScrollBars.Both;
@@ -152,10 +154,12 @@ namespace WindowsFormsApp1
             // 
             // editListBox
             // 
+            this.editListBox.ColumnWidth = 48;
             this.editListBox.IntegralHeight = false;
             this.editListBox.Location = new System.Drawing.Point(712, 388);
+            this.editListBox.MultiColumn = true;
             this.editListBox.Name = "editListBox";
-            this.editListBox.Size = new System.Drawing.Size(110, 152);
+            this.editListBox.Size = new System.Drawing.Size(150, 118);
             // 
             // Form1
             // 

@@ -323,6 +323,7 @@ namespace WindowsFormsApp1
             kifNodeManager.SetZeroAllKifNodeNextCursor();
             kifNodeManager.SetCursor(0);
             SetKyokumen();
+            kifText = null;
             ShowAll();
         }
 
