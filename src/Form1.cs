@@ -77,9 +77,9 @@ namespace WindowsFormsApp1
         private void ShowMotikoma(ListBox listBox, Motikoma motikoma)
         {
             listBox.Items.Clear();
-            for (int num = 0; motikoma.GetKomaFromNum(num) != null; num++)
+            dynamic koma;
+            for (int num = 0; (koma = motikoma.GetKomaFromNum(num)) != null; num++)
             {
-                dynamic koma = motikoma.GetKomaFromNum(num);
                 listBox.Items.Add(koma.GetName() + " " + motikoma.GetMotikomaHash()[koma.To_s()].Count);
             }
         }
@@ -244,7 +244,10 @@ namespace WindowsFormsApp1
             {
                 e.Graphics.FillRectangle(Brushes.LightPink, e.Bounds);
             }
-            e.Graphics.DrawString(kifListBox.Items[e.Index].ToString(), e.Font, new SolidBrush(e.ForeColor), e.Bounds);
+            using (SolidBrush brush = new SolidBrush(e.ForeColor))
+            {
+                e.Graphics.DrawString(kifListBox.Items[e.Index].ToString(), e.Font, brush, e.Bounds);
+            }
         }
 
         private void henkaListBox_SelectedIndexChanged(object sender, EventArgs e)
