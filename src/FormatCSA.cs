@@ -71,6 +71,15 @@ namespace WindowsFormsApp1
                 else if (Regex.IsMatch(arr[i],@"^P\d"))
                 {
                     banmen = banmen + this.convertBanmenCSAEKF(arr[i]) + Environment.NewLine;
+                }else if (Regex.IsMatch(arr[i], "^PI"))
+                {
+                    // 平手の初期配置。続く「82HI」などは落とす駒
+                    Banmen hirate = new Banmen("hirate");
+                    foreach (Match m in Regex.Matches(arr[i], @"(\d)(\d)[A-Z]{2}"))
+                    {
+                        hirate.RemoveKoma(new Pos(m.Groups[2].Value[0] - '1', '9' - m.Groups[1].Value[0]));
+                    }
+                    banmen = hirate.To_s() + Environment.NewLine;
                 }else if(Regex.IsMatch(arr[i], "^P\\+"))
                 {
                     senteMotikoma = convertMotikomaCSAEKF(arr[i]);

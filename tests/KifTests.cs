@@ -77,6 +77,14 @@ namespace WindowsFormsApp1
             Assert.Equal("gote", read.Ban.Kyokumen.GetTeban().Str);
             Assert.Equal("F:1 I:0 Y:0 S:0 G:0 X:0 H:0", read.Ban.Kyokumen.GetGoteMotikoma().To_s());
             Assert.Equal(game.Kif.To_s(), read.Kif.To_s());
+
+            // 初期配置を PI の一行で書いたもの（82HI は落とす駒）
+            Game pi = Game.Read(new FormatCSA("V2.2\nPI82HI\n-\n-3334FU\n").getEKF());
+            Assert.Equal("", pi.Cell(8, 2));
+            Assert.Equal(".X ", pi.Cell(2, 2));
+            Assert.Equal(" O ", pi.Cell(5, 9));
+            Assert.Equal("gote", pi.Ban.Kyokumen.GetTeban().Str);
+            Assert.Equal("1:３四歩(33)", pi.Kif.GetKifNode(1).GetKyokumen().Str);
         }
     }
 }
