@@ -75,9 +75,9 @@ namespace WindowsFormsApp1
                 {
                     // 平手の初期配置。続く「82HI」などは落とす駒
                     Banmen hirate = new Banmen("hirate");
-                    foreach (Match m in Regex.Matches(arr[i], @"(\d)(\d)[A-Z]{2}"))
+                    foreach (Match m in Regex.Matches(arr[i], @"\d\d[A-Z]{2}"))
                     {
-                        hirate.RemoveKoma(new Pos(m.Groups[2].Value[0] - '1', '9' - m.Groups[1].Value[0]));
+                        hirate.RemoveKoma(new Pos(m.Value[1] - '1', '9' - m.Value[0]));
                     }
                     banmen = hirate.To_s() + Environment.NewLine;
                 }else if(Regex.IsMatch(arr[i], "^P\\+"))
