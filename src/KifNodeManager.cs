@@ -14,8 +14,8 @@ namespace WindowsFormsApp1
 
         public KifNodeManager(Kyokumen kyokumen)
         {
-            KifNode kifNode = (_root = new KifNode(kyokumen.GetCopy(), null));
-            _current = kifNode;
+            _root = new KifNode(kyokumen.GetCopy(), null);
+            _current = _root;
             _cursor++;
         }
 
@@ -32,7 +32,7 @@ namespace WindowsFormsApp1
 
         public string To_s()
         {
-            return ("" + StrRecursive(_root, "")).TrimStart();
+            return StrRecursive(_root, "").TrimStart();
         }
 
         public string StrRecursive(KifNode kifNode, string prefix)
@@ -154,150 +154,150 @@ namespace WindowsFormsApp1
         public int InputKif(string str, ShogiBan shogiBan)
         {
             string[] delimiter = new string[3] { "\r\n", "\n", "\r" };
-            string[] array = str.Split(delimiter, StringSplitOptions.None);
-            int num = -1;
-            bool flag = false;
-            int num2 = 0;
-            string str2 = "";
-            string str3 = "";
-            string str4 = "";
-            string str5 = "";
-            string str6 = "";
-            string str7 = "";
-            string str8 = "";
-            string str9 = "";
-            string str10 = "";
-            string str11 = "";
-            string str12 = "";
-            string str13 = "";
-            if (!Regex.IsMatch(array[0], "^F:"))
+            string[] lines = str.Split(delimiter, StringSplitOptions.None);
+            int prevTesuu = -1;
+            bool kyokumenFlg = false;
+            int kyokumenLineCnt = 0;
+            string goteMotikomaStr = "";
+            string banmenStr1 = "";
+            string banmenStr2 = "";
+            string banmenStr3 = "";
+            string banmenStr4 = "";
+            string banmenStr5 = "";
+            string banmenStr6 = "";
+            string banmenStr7 = "";
+            string banmenStr8 = "";
+            string banmenStr9 = "";
+            string senteMotikomaStr = "";
+            string tebanParam = "";
+            if (!Regex.IsMatch(lines[0], "^F:"))
             {
                 Kyokumen kyokumen = Util.getHirateKyokumen();
                 kyokumen.LoadedFlg = true;
-                KifNode kifNode = (_root = new KifNode(kyokumen.GetCopy(), null));
+                _root = new KifNode(kyokumen.GetCopy(), null);
                 SetCursor(0);
                 shogiBan.Kyokumen = kyokumen;
             }
-            for (int i = 0; i < array.Length; i++)
+            for (int i = 0; i < lines.Length; i++)
             {
-                Console.WriteLine("InputKif : " + array[i]);
-                if (array[i].Equals(""))
+                Console.WriteLine("InputKif : " + lines[i]);
+                if (lines[i].Equals(""))
                 {
                     break;
                 }
-                if (!Regex.IsMatch(array[i], "^F:") && !flag)
+                if (!Regex.IsMatch(lines[i], "^F:") && !kyokumenFlg)
                 {
-                    if (!Regex.IsMatch(array[i], @"^\t*\d{1,4}:\d{4}( |\.)(F|I|Y|S|G|X|H|O)( |\+)"))
+                    if (!Regex.IsMatch(lines[i], @"^\t*\d{1,4}:\d{4}( |\.)(F|I|Y|S|G|X|H|O)( |\+)"))
                     {
                         Console.WriteLine("error");
                         return -1;
                     }
-                    string[] array2 = array[i].Split(':');
-                    int num3 = -1;
+                    string[] tesuuAndSashite = lines[i].Split(':');
+                    int tesuu = -1;
                     try
                     {
-                        num3 = int.Parse(array2[0].Trim());
+                        tesuu = int.Parse(tesuuAndSashite[0].Trim());
                     }
                     catch (FormatException ex)
                     {
                         Console.WriteLine(ex.Message);
                     }
-                    string str14 = array2[1];
-                    Console.WriteLine("tesuu : " + num3);
-                    Console.WriteLine("prevTesuu : " + num);
-                    if (num3 == num + 1 || num == -1)
+                    string sashiteStr = tesuuAndSashite[1];
+                    Console.WriteLine("tesuu : " + tesuu);
+                    Console.WriteLine("prevTesuu : " + prevTesuu);
+                    if (tesuu == prevTesuu + 1 || prevTesuu == -1)
                     {
-                        if (shogiBan.InputSashiteStr(str14) == -1)
+                        if (shogiBan.InputSashiteStr(sashiteStr) == -1)
                         {
                             Console.WriteLine("棋譜の異常");
                             return -1;
                         }
-                        num = num3;
+                        prevTesuu = tesuu;
                     }
                     else
                     {
-                        if (num3 > num)
+                        if (tesuu > prevTesuu)
                         {
                             Console.WriteLine("棋譜の異常");
                             return -1;
                         }
-                        int num4 = num - num3 + 1;
-                        CursorBackNum(num4);
+                        int backNum = prevTesuu - tesuu + 1;
+                        CursorBackNum(backNum);
                         shogiBan.Kyokumen = _current.GetKyokumen().GetCopy();
-                        shogiBan.InputSashiteStr(str14);
-                        num = num3;
+                        shogiBan.InputSashiteStr(sashiteStr);
+                        prevTesuu = tesuu;
                     }
                     Add(shogiBan.Kyokumen);
                 }
                 else
                 {
-                    flag = true;
-                    num2++;
-                    if (num2 == 1)
+                    kyokumenFlg = true;
+                    kyokumenLineCnt++;
+                    if (kyokumenLineCnt == 1)
                     {
-                        str2 = array[i];
+                        goteMotikomaStr = lines[i];
                     }
-                    if (num2 == 2)
+                    if (kyokumenLineCnt == 2)
                     {
-                        str3 = array[i];
+                        banmenStr1 = lines[i];
                     }
-                    if (num2 == 3)
+                    if (kyokumenLineCnt == 3)
                     {
-                        str4 = array[i];
+                        banmenStr2 = lines[i];
                     }
-                    if (num2 == 4)
+                    if (kyokumenLineCnt == 4)
                     {
-                        str5 = array[i];
+                        banmenStr3 = lines[i];
                     }
-                    if (num2 == 5)
+                    if (kyokumenLineCnt == 5)
                     {
-                        str6 = array[i];
+                        banmenStr4 = lines[i];
                     }
-                    if (num2 == 6)
+                    if (kyokumenLineCnt == 6)
                     {
-                        str7 = array[i];
+                        banmenStr5 = lines[i];
                     }
-                    if (num2 == 7)
+                    if (kyokumenLineCnt == 7)
                     {
-                        str8 = array[i];
+                        banmenStr6 = lines[i];
                     }
-                    if (num2 == 8)
+                    if (kyokumenLineCnt == 8)
                     {
-                        str9 = array[i];
+                        banmenStr7 = lines[i];
                     }
-                    if (num2 == 9)
+                    if (kyokumenLineCnt == 9)
                     {
-                        str10 = array[i];
+                        banmenStr8 = lines[i];
                     }
-                    if (num2 == 10)
+                    if (kyokumenLineCnt == 10)
                     {
-                        str11 = array[i];
+                        banmenStr9 = lines[i];
                     }
-                    if (num2 == 11)
+                    if (kyokumenLineCnt == 11)
                     {
-                        str12 = array[i];
+                        senteMotikomaStr = lines[i];
                     }
-                    if (num2 != 12)
+                    if (kyokumenLineCnt != 12)
                     {
                         continue;
                     }
-                    str13 = array[i];
-                    Banmen banmen = new Banmen(str3 + "\n" + str4 + "\n" + str5 + "\n" + str6 + "\n" + str7 + "\n" + str8 + "\n" + str9 + "\n" + str10 + "\n" + str11);
-                    Motikoma motikoma = new Motikoma(new Belong("gote"), str2);
-                    Motikoma motikoma2 = new Motikoma(new Belong("sente"), str12);
-                    string[] array3 = str13.Split('\t');
-                    Teban teban = new Teban(array3[0]);
-                    Sashite sashite = Util.CreateSashite(array3[1], banmen);
-                    int tesuu = int.Parse(array3[2]);
-                    Kyokumen kyokumen2 = new Kyokumen(teban, banmen, motikoma2, motikoma, sashite, tesuu);
-                    kyokumen2.LoadedFlg = true;
+                    tebanParam = lines[i];
+                    Banmen banmen = new Banmen(banmenStr1 + "\n" + banmenStr2 + "\n" + banmenStr3 + "\n" + banmenStr4 + "\n" + banmenStr5 + "\n" + banmenStr6 + "\n" + banmenStr7 + "\n" + banmenStr8 + "\n" + banmenStr9);
+                    Motikoma goteMotikoma = new Motikoma(new Belong("gote"), goteMotikomaStr);
+                    Motikoma senteMotikoma = new Motikoma(new Belong("sente"), senteMotikomaStr);
+                    string[] tebanParams = tebanParam.Split('\t');
+                    Teban teban = new Teban(tebanParams[0]);
+                    Sashite sashite = Util.CreateSashite(tebanParams[1], banmen);
+                    int tesuu = int.Parse(tebanParams[2]);
+                    Kyokumen loadedKyokumen = new Kyokumen(teban, banmen, senteMotikoma, goteMotikoma, sashite, tesuu);
+                    loadedKyokumen.LoadedFlg = true;
                     Console.WriteLine("insertKyokumen");
-                    KifNode kifNode = (_root = new KifNode(kyokumen2.GetCopy(), null));
+                    _root = new KifNode(loadedKyokumen.GetCopy(), null);
                     SetCursor(0);
-                    shogiBan.Kyokumen = kyokumen2;
-                    num = -1;
-                    flag = false;
-                    num2 = 0;
+                    shogiBan.Kyokumen = loadedKyokumen;
+                    prevTesuu = -1;
+                    kyokumenFlg = false;
+                    kyokumenLineCnt = 0;
                 }
             }
             Console.WriteLine("----- KifInputEnd -----");
