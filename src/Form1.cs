@@ -163,7 +163,7 @@ namespace WindowsFormsApp1
                 }
             }
             Sashite sashite = new Sashite(from, to, koma);
-            int next = kifNodeManager.GetNextCorsorFromSashite(sashite);
+            int next = kifNodeManager.GetNextCursorFromSashite(sashite);
             if (next != -1)
             {
                 kifNodeManager.SelectNextNode(next);
@@ -280,7 +280,7 @@ namespace WindowsFormsApp1
             {
                 return;
             }
-            kifNodeManager.GetCurrentKifNode().DeleteChileAt(henkaListBox.SelectedIndex);
+            kifNodeManager.GetCurrentKifNode().DeleteChildAt(henkaListBox.SelectedIndex);
             ShowAll();
         }
 

@@ -75,7 +75,7 @@ namespace WindowsFormsApp1
             _nextCursor = -1;
         }
 
-        public void DeleteChileAt(int num)
+        public void DeleteChildAt(int num)
         {
             _next.RemoveAt(num);
             if (num < _nextCursor)

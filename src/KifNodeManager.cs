@@ -127,7 +127,7 @@ namespace WindowsFormsApp1
             return false;
         }
 
-        public int GetNextCorsorFromSashite(Sashite sashite)
+        public int GetNextCursorFromSashite(Sashite sashite)
         {
             List<KifNode> currentNextAry = GetCurrentNextAry();
             for (int i = 0; i < currentNextAry.Count; i++)

@@ -39,9 +39,9 @@ namespace WindowsFormsApp1
             Game game = Branched();
             game.Show(1);
             game.Ban.KomaSelect(Game.P(3, 3));
-            Assert.Equal(0, game.Kif.GetNextCorsorFromSashite(new Sashite(Game.P(3, 3), Game.P(3, 4), game.Ban.PickedKoma)));
+            Assert.Equal(0, game.Kif.GetNextCursorFromSashite(new Sashite(Game.P(3, 3), Game.P(3, 4), game.Ban.PickedKoma)));
             game.Ban.KomaSelect(Game.P(1, 3));
-            Assert.Equal(-1, game.Kif.GetNextCorsorFromSashite(new Sashite(Game.P(1, 3), Game.P(1, 4), game.Ban.PickedKoma)));
+            Assert.Equal(-1, game.Kif.GetNextCursorFromSashite(new Sashite(Game.P(1, 3), Game.P(1, 4), game.Ban.PickedKoma)));
 
             game.Kif.SelectNextNode(0);
             Assert.Equal("2:３四歩(33)", game.Kif.GetCurrentKifNodeStr());
@@ -57,7 +57,7 @@ namespace WindowsFormsApp1
             Assert.Equal(new[] { "８四歩(83)", "３四歩(33)" }, Next(game.Kif));
             Assert.Equal("1:7776 F \r\n\t2:8384.F \r\n\t2:3334.F ", game.Kif.To_s());
 
-            game.Kif.GetCurrentKifNode().DeleteChileAt(0);
+            game.Kif.GetCurrentKifNode().DeleteChildAt(0);
             Assert.Equal(new[] { "３四歩(33)" }, Next(game.Kif));
             Assert.Equal("2:３四歩(33)", game.Kif.GetKifNode(2).GetKyokumen().Str);
 
@@ -67,21 +67,21 @@ namespace WindowsFormsApp1
         }
 
         [Fact]
-        public void DeleteChileAtKeepsTheCursorOnTheChosenLine()
+        public void DeleteChildAtKeepsTheCursorOnTheChosenLine()
         {
             KifNode node = new KifNode(Util.getHirateKyokumen(), null);
             for (int n = 0; n < 4; n++)
             {
                 node.AddNextNode(new KifNode(Util.getHirateKyokumen(), node));
             }
-            node.DeleteChileAt(0);
+            node.DeleteChildAt(0);
             Assert.Equal(2, node.GetNextCursor());
-            node.DeleteChileAt(2);
+            node.DeleteChildAt(2);
             Assert.Equal(1, node.GetNextCursor());
             node.SetNextCursor(0);
-            node.DeleteChileAt(0);
+            node.DeleteChildAt(0);
             Assert.Equal(0, node.GetNextCursor());
-            node.DeleteChileAt(0);
+            node.DeleteChildAt(0);
             Assert.Equal(-1, node.GetNextCursor());
             Assert.False(node.HasNext());
         }
