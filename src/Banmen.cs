@@ -137,7 +137,7 @@ namespace WindowsFormsApp1
 
         }
 
-        public void SetKoma100(Pos to, dynamic koma)
+        public void SetKomaAt(Pos to, dynamic koma)
         {
             _banmenAry[to.I, to.J] = koma;
 
@@ -147,9 +147,9 @@ namespace WindowsFormsApp1
         {
             if (ctrlStatus == false)
             {
-                var Belong = koma.Belong.Str == "sente" && from.I != -1;
+                var senteBelong = koma.Belong.Str == "sente" && from.I != -1;
 
-                if (Belong)
+                if (senteBelong)
                 {
                     if (from.I <= 2 || to.I <= 2)
                     {

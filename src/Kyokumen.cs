@@ -132,7 +132,7 @@ namespace WindowsFormsApp1
                         _goteMotikoma.Sub(sashite.GetKoma());
                     }
                 }
-                _banmen.SetKoma100(sashite.GetTo(), sashite.GetKoma());
+                _banmen.SetKomaAt(sashite.GetTo(), sashite.GetKoma());
             }
             else
             {
@@ -149,7 +149,7 @@ namespace WindowsFormsApp1
                     _senteMotikoma.Add(movedto);
                 }
                 _banmen.RemoveKoma(sashite.GetFrom());
-                _banmen.SetKoma100(sashite.GetTo(), sashite.GetKoma());
+                _banmen.SetKomaAt(sashite.GetTo(), sashite.GetKoma());
             }
             sashite.GetKoma().Pos = sashite.GetTo();
             _sashite = sashite;

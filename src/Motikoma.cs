@@ -27,9 +27,9 @@ namespace WindowsFormsApp1
                 var items = str.Split(' ');
                 foreach (var item in items)
                 {
-                    var hge = item.Split(':');
-                    var komaStr = hge[0];
-                    var count = int.Parse(hge[1]);
+                    var komaAndCount = item.Split(':');
+                    var komaStr = komaAndCount[0];
+                    var count = int.Parse(komaAndCount[1]);
                     for (var i = 0; i < count; i++)
                     {
                         motikoma[komaStr].Add(Util.CreateKomaForMotikoma(komaStr, this.Belong.Str));

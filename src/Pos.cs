@@ -79,9 +79,9 @@ namespace WindowsFormsApp1
             return false;
         }
 
-        public int[] GetHoge(string num)
+        public int[] GetMoveDirParam(string dirParam)
         {
-            return this.moveDirParams[num];
+            return this.moveDirParams[dirParam];
         }
         
     }
