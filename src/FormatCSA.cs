@@ -110,20 +110,20 @@ namespace WindowsFormsApp1
 
         public string convertSashiteCSAEKF(string str,int tesuu)
         {
-            string strrrr = Convert.ToString(tesuu) + ":";
-            strrrr = strrrr + str.Substring(1, 4);
+            string ekfSashite = Convert.ToString(tesuu) + ":";
+            ekfSashite = ekfSashite + str.Substring(1, 4);
             if (str.Substring(0, 1).Equals("+"))
             {
-                strrrr = strrrr + " ";
+                ekfSashite = ekfSashite + " ";
             }
             else
             {
-                strrrr = strrrr + ".";
+                ekfSashite = ekfSashite + ".";
             }
-            strrrr = strrrr + str.Substring(5, 2);
-            strrrr = convertKomaStrCSAEKF(strrrr);
+            ekfSashite = ekfSashite + str.Substring(5, 2);
+            ekfSashite = convertKomaStrCSAEKF(ekfSashite);
 
-            return strrrr;
+            return ekfSashite;
         }
         
         public string convertBanmenCSAEKF(string str)
@@ -157,7 +157,7 @@ namespace WindowsFormsApp1
         public string convertMotikomaCSAEKF(string str)
         {
             int hu_num = 0;
-            int tya_num = 0;
+            int kyousha_num = 0;
             int keima_num = 0;
             int ginn_num = 0;
             int kinn_num = 0;
@@ -176,7 +176,7 @@ namespace WindowsFormsApp1
                 }
                 else if (arr[i].Equals("KY"))
                 {
-                    tya_num++;
+                    kyousha_num++;
                     continue;
                 }
                 else if (arr[i].Equals("KE"))
@@ -206,7 +206,7 @@ namespace WindowsFormsApp1
                 }
             }
 
-            string res = "F:" + Convert.ToString(hu_num) + " I:" + Convert.ToString(tya_num) + " Y:" + Convert.ToString(keima_num) + " S:" + Convert.ToString(ginn_num) + " G:" + Convert.ToString(kinn_num) + " X:" + Convert.ToString(kaku_num) + " H:" + Convert.ToString(hisha_num);
+            string res = "F:" + Convert.ToString(hu_num) + " I:" + Convert.ToString(kyousha_num) + " Y:" + Convert.ToString(keima_num) + " S:" + Convert.ToString(ginn_num) + " G:" + Convert.ToString(kinn_num) + " X:" + Convert.ToString(kaku_num) + " H:" + Convert.ToString(hisha_num);
 
             return res;
         }
