@@ -155,7 +155,7 @@ namespace WindowsFormsApp1
         private void Sasu(Pos to)
         {
             dynamic koma = shogiBan.PickedKoma;
-            if (shogiBan.needMessageNarHunari(from, to, koma) && shogiBan.enablePromote(from, koma))
+            if (shogiBan.needMessageNariHunari(from, to, koma) && shogiBan.enablePromote(from, koma))
             {
                 if (shogiBan.isForcePromote(from, to, koma) || MessageBox.Show("成りますか？", "成", MessageBoxButtons.YesNo) == DialogResult.Yes)
                 {

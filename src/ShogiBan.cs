@@ -173,7 +173,7 @@ namespace WindowsFormsApp1
             return true;
         }
 
-        public bool needMessageNarHunari(Pos from, Pos to, Koma koma)
+        public bool needMessageNariHunari(Pos from, Pos to, Koma koma)
         {
             if (koma.Belong.Str == "sente")
             {

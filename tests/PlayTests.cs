@@ -76,9 +76,9 @@ namespace WindowsFormsApp1
             Assert.False(ban.isForcePromote(Game.P(5, 5), Game.P(4, 3), keima));
             Assert.True(ban.isForcePromote(Game.P(5, 8), Game.P(5, 9), goteFu));
 
-            Assert.True(ban.needMessageNarHunari(Game.P(5, 4), Game.P(5, 3), fu));
-            Assert.False(ban.needMessageNarHunari(Game.P(5, 5), Game.P(5, 4), fu));
-            Assert.True(ban.needMessageNarHunari(Game.P(5, 6), Game.P(5, 7), goteFu));
+            Assert.True(ban.needMessageNariHunari(Game.P(5, 4), Game.P(5, 3), fu));
+            Assert.False(ban.needMessageNariHunari(Game.P(5, 5), Game.P(5, 4), fu));
+            Assert.True(ban.needMessageNariHunari(Game.P(5, 6), Game.P(5, 7), goteFu));
 
             Assert.True(ban.enablePromote(Game.P(5, 4), fu));
             Assert.False(ban.enablePromote(Util.GetMPos(), fu));
